@@ -139,8 +139,25 @@ namespace P_Taller3
 
         protected void Button4_Click(object sender, EventArgs e)
         {
-            
+            try
+            {
+                string codigo;
+                codigo = TextBox2.Text;
+                int stockvideo = Convert.ToInt32(TextBox4.Text);
 
+                P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
+                ta = new P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter();
+                dsVideo ds;
+                ds = new dsVideo();
+                ta.FillByXCod(ds.tVideo1, codigo);
+
+                decimal totalaPagar = ds.tVideo1[0].Precio_Video * stockvideo;
+                lbl_Precio.Text = Convert.ToString(totalaPagar);
+            }
+            catch (Exception ex)
+            {
+                lbl_estado.Text = ex.Message;
+            }
         }
     }
 }

@@ -1,0 +1,30 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Alquilar.aspx.cs" Inherits="P_Taller3.Alquilar" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Alquilar</title></head>
+<body>
+    <form id="form1" runat="server">
+        <asp:Label ID="Label1" runat="server" Text="Codigo de cliente" />
+        <asp:TextBox ID="TextBox3" runat="server" />
+        <asp:Button ID="Button2" runat="server" Text="Buscar cliente" OnClick="Button2_Click" />
+        <asp:Label ID="lbl_estado" runat="server" /><br />
+        <asp:Label ID="Label2" runat="server" Text="Codigo de pelicula" />
+        <asp:TextBox ID="TextBox4" runat="server" Enabled="false" />
+        <asp:Button ID="Button3" runat="server" Text="Buscar pelicula" OnClick="Button3_Click" />
+        <asp:Label ID="Label9" runat="server" /><br />
+        <asp:DetailsView ID="DetailsView1" runat="server" DataSourceID="ObjectDataSource2" />
+        <asp:ObjectDataSource ID="ObjectDataSource2" runat="server" TypeName="P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter" SelectMethod="GetDataByXCod">
+            <SelectParameters><asp:ControlParameter Name="Cod_Video" ControlID="TextBox4" PropertyName="Text" Type="String" /></SelectParameters>
+        </asp:ObjectDataSource>
+        <asp:ObjectDataSource ID="ObjectDataSource1" runat="server" />
+        <asp:Label ID="Label12" runat="server" Text="Meses" />
+        <asp:TextBox ID="TextBox5" runat="server" OnTextChanged="TextBox5_TextChanged" />
+        <asp:Button ID="Button4" runat="server" Text="Calcular" OnClick="Button4_Click" /><br />
+        <asp:Label ID="Label11" runat="server" Text="Precio a pagar" />
+        <asp:Label ID="lbl_Precio" runat="server" /><br />
+        <asp:Label ID="Label8" runat="server" Text="Confirmar el alquiler" />
+        <asp:Button ID="Button1" runat="server" Text="Alquilar" Enabled="false" OnClick="Button1_Click" />
+        <asp:Label ID="Label13" runat="server" />
+    </form>
+</body>
+</html>
