@@ -9,7 +9,7 @@ CREATE TABLE tvideo (
     cod_video text PRIMARY KEY,
     titulo_video text,
     precio_video numeric,
-    stock_video int
+    stock_video int CHECK (stock_video >= 0)
 );
 
 -- estado_alquiler: false hasta que se devuelve.

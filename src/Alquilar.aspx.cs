@@ -14,7 +14,7 @@ namespace P_Taller3
         protected void Button2_Click(object sender, EventArgs e)
         {
             string codigo;
-            codigo="C"+TextBox3.Text.PadLeft(4,'0');
+            codigo="C"+TextBox3.Text.TrimStart('C').PadLeft(4,'0');
 
             TextBox3.Text=codigo;
             P_Taller3.dsVideoTableAdapters.tClienteTableAdapter ta;
@@ -45,7 +45,7 @@ namespace P_Taller3
                 {
                     lbl_estado.Text = "el cliente " + ds.tCliente[0].Nombre_Cliente + " " + 
                         ds.tCliente[0].Apellidos_Cliente +" Debe";
-                    Button2.Enabled = false;
+                    Button3.Enabled = false;
                 }
             }
             else
@@ -60,7 +60,7 @@ namespace P_Taller3
             try
             {
                 string codigo;
-                codigo = "V" + TextBox4.Text.PadLeft(4, '0');
+                codigo = "V" + TextBox4.Text.TrimStart('V').PadLeft(4, '0');
                 TextBox4.Text = codigo;
                 P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
                 ta = new P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter();
@@ -97,6 +97,8 @@ namespace P_Taller3
 
         protected void Button1_Click(object sender, EventArgs e)
         {
+            try
+            {
                 string codcliente = TextBox3.Text;
                 string codvideo = TextBox4.Text;
                 decimal preciovideo = Convert.ToDecimal(lbl_Precio.Text);
@@ -124,6 +126,11 @@ namespace P_Taller3
                 Label13.Text = "Alquiler completo";
                 Button1.Enabled = false;
                 DetailsView1.DataBind();
+            }
+            catch (Exception ex)
+            {
+                lbl_estado.Text = ex.Message;
+            }
         }
 
         protected void TextBox5_TextChanged(object sender, EventArgs e)
@@ -133,20 +140,24 @@ namespace P_Taller3
 
         protected void Button4_Click(object sender, EventArgs e)
         {
-            string codigo;
-            codigo = TextBox4.Text;
-            P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
-            ta = new P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter();
-            dsVideo ds;
-            ds = new dsVideo();
-            ta.FillByXCod(ds.tVideo1, codigo);
+            try
+            {
+                string codigo;
+                codigo = TextBox4.Text;
+                P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
+                ta = new P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter();
+                dsVideo ds;
+                ds = new dsVideo();
+                ta.FillByXCod(ds.tVideo1, codigo);
 
-            int meses=Convert.ToInt32(TextBox5.Text);
-            decimal totalaPagar=ds.tVideo1[0].Precio_Video*meses;
-            lbl_Precio.Text = Convert.ToString(totalaPagar);
-
-
-
+                int meses=Convert.ToInt32(TextBox5.Text);
+                decimal totalaPagar=ds.tVideo1[0].Precio_Video*meses;
+                lbl_Precio.Text = Convert.ToString(totalaPagar);
+            }
+            catch (Exception ex)
+            {
+                lbl_estado.Text = ex.Message;
+            }
         }
     }
 }

@@ -14,7 +14,7 @@ namespace P_Taller3
             try
             {
                 string codigo;
-                codigo = "C" + TextBox1.Text.PadLeft(4, '0');
+                codigo = "C" + TextBox1.Text.TrimStart('C').PadLeft(4, '0');
                 TextBox1.Text = codigo;
                 P_Taller3.dsVideoTableAdapters.tClienteTableAdapter ta;
                 ta = new P_Taller3.dsVideoTableAdapters.tClienteTableAdapter();
@@ -62,7 +62,7 @@ namespace P_Taller3
             try
             {
                 string codigo;
-                codigo = "V" + TextBox2.Text.PadLeft(4, '0');
+                codigo = "V" + TextBox2.Text.TrimStart('V').PadLeft(4, '0');
                 int stockvideo = Convert.ToInt32(TextBox4.Text);
                 TextBox2.Text = codigo;
 
@@ -105,34 +105,41 @@ namespace P_Taller3
 
         protected void Button4_Click(object sender, EventArgs e)
         {
-            string codcliente = TextBox1.Text;
-            string codvideo = TextBox2.Text;
-            decimal preciovideo = Convert.ToDecimal(lbl_Precio.Text);
+            try
+            {
+                string codcliente = TextBox1.Text;
+                string codvideo = TextBox2.Text;
+                decimal preciovideo = Convert.ToDecimal(lbl_Precio.Text);
 
 
-            //restamos 1 al stock
-            P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
-            ta = new P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter();
-            dsVideo ds;
-            ds = new dsVideo();
+                //restamos 1 al stock
+                P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
+                ta = new P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter();
+                dsVideo ds;
+                ds = new dsVideo();
 
-            ta.FillByXCod(ds.tVideo1, codvideo);
-            ds.tVideo1[0].Stock_Video = ds.tVideo1[0].Stock_Video - 1;
-            ta.Update(ds);
+                ta.FillByXCod(ds.tVideo1, codvideo);
+                ds.tVideo1[0].Stock_Video = ds.tVideo1[0].Stock_Video - 1;
+                ta.Update(ds);
 
-            //actualizamos tablas Alquiler
+                //actualizamos tablas Alquiler
 
-            P_Taller3.dsVideoTableAdapters.tAlquilerTableAdapter ta2;
-            ta2 = new P_Taller3.dsVideoTableAdapters.tAlquilerTableAdapter();
-            dsVideo ds2;
-            ds2 = new dsVideo();
+                P_Taller3.dsVideoTableAdapters.tAlquilerTableAdapter ta2;
+                ta2 = new P_Taller3.dsVideoTableAdapters.tAlquilerTableAdapter();
+                dsVideo ds2;
+                ds2 = new dsVideo();
 
-            ds2.tAlquiler.AddtAlquilerRow(codvideo, codcliente, DateTime.Now, DateTime.Now, preciovideo, false);
-            ta2.Update(ds2);
+                ds2.tAlquiler.AddtAlquilerRow(codvideo, codcliente, DateTime.Now, DateTime.Now, preciovideo, false);
+                ta2.Update(ds2);
 
-            Label10.Text = "Alquiler completo";
-            Button4.Enabled = false;
-            DetailsView1.DataBind();
+                Label10.Text = "Alquiler completo";
+                Button4.Enabled = false;
+                DetailsView1.DataBind();
+            }
+            catch (Exception ex)
+            {
+                lbl_estado.Text = ex.Message;
+            }
         }
     }
 }

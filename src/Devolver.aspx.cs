@@ -12,7 +12,7 @@ namespace P_Taller3
         protected void Button1_Click(object sender, EventArgs e)
         {
             string codigo;
-            codigo = "C" + TextBox1.Text.PadLeft(4, '0');
+            codigo = "C" + TextBox1.Text.TrimStart('C').PadLeft(4, '0');
             TextBox1.Text = codigo;
             P_Taller3.dsVideoTableAdapters.tClienteTableAdapter ta;
             ta = new P_Taller3.dsVideoTableAdapters.tClienteTableAdapter();
@@ -57,7 +57,7 @@ namespace P_Taller3
             try
             {
                 string codigo;
-                codigo = "V" + TextBox2.Text.PadLeft(4, '0');
+                codigo = "V" + TextBox2.Text.TrimStart('V').PadLeft(4, '0');
                 TextBox2.Text = codigo;
                 P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
                 ta = new P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter();

@@ -148,7 +148,9 @@ namespace P_Taller3.dsVideoTableAdapters
         public int Update(dsVideo dataSet)
         {
             var adapter = new NpgsqlDataAdapter();
-            adapter.UpdateCommand = Command("UPDATE tvideo SET stock_video = @Stock_Video WHERE cod_video = @Cod_Video", "Stock_Video", "Cod_Video");
+            // Solo si el stock sigue siendo el leido: si otro lo cambio entretanto, falla en vez de perder su cambio.
+            adapter.UpdateCommand = Command("UPDATE tvideo SET stock_video = @Stock_Video WHERE cod_video = @Cod_Video AND stock_video = @Original_Stock_Video", "Stock_Video", "Cod_Video");
+            adapter.UpdateCommand.Parameters.Add(new NpgsqlParameter { ParameterName = "Original_Stock_Video", SourceColumn = "Stock_Video", SourceVersion = DataRowVersion.Original });
             return adapter.Update(dataSet.tVideo1);
         }
     }

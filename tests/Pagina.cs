@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 namespace P_Taller3.Tests
 {
     // Una pagina del sitio arrancado con ./start.sh, usada como la usa un navegador:
-    // cada clic envia de vuelta los campos ocultos y los cuadros habilitados, mas el boton.
+    // cada clic envia de vuelta los campos ocultos y los cuadros habilitados, mas el boton, que ha de estar habilitado.
     public class Pagina
     {
         static readonly HttpClient Http = new HttpClient { BaseAddress = new System.Uri("http://localhost:8080/") };
@@ -27,6 +27,7 @@ namespace P_Taller3.Tests
                 var attributes = new Dictionary<string, string>();
                 foreach (Match a in Regex.Matches(input.Value, "(\\w+)=\"([^\"]*)\""))
                     attributes[a.Groups[1].Value] = WebUtility.HtmlDecode(a.Groups[2].Value);
+                Xunit.Assert.False(attributes["name"] == button && attributes.ContainsKey("disabled"), button + " deshabilitado");
                 if (!attributes.ContainsKey("disabled") && attributes["type"] != "submit")
                     form[attributes["name"]] = attributes.GetValueOrDefault("value", "");
             }

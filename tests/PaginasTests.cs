@@ -42,6 +42,10 @@ namespace P_Taller3.Tests
             Assert.Equal("Ana Prueba", p.Text("lbl_estado"));
             p.Click("Button3", ("TextBox4", "901"));
             Assert.Equal("Cod_Video V0901 Titulo_Video Matrix Precio_Video 3.50 Stock_Video 2", p.Text("DetailsView1"));
+            // Sin meses no hay precio, y sin precio no se alquila: el error sale en lbl_estado.
+            Assert.Contains("format", p.Click("Button4", ("TextBox5", "")).Text("lbl_estado"));
+            Assert.Contains("format", p.Click("Button1").Text("lbl_estado"));
+            p.Click("Button2", ("TextBox3", "901")).Click("Button3", ("TextBox4", "901"));
             Assert.Equal("10.50", p.Click("Button4", ("TextBox5", "3")).Text("lbl_Precio"));
             Assert.Equal("Alquiler completo", p.Click("Button1").Text("Label13"));
             AssertAlquilado("10.50");
