@@ -64,7 +64,7 @@ namespace P_Taller3
             {
                 string codigo;
                 codigo = "V" + TextBox2.Text.TrimStart('V').PadLeft(4, '0');
-                int stockvideo = Convert.ToInt32(TextBox4.Text);
+                int meses = Convert.ToInt32(TextBox4.Text);
                 TextBox2.Text = codigo;
 
                 decimal totalaPagar;
@@ -82,7 +82,7 @@ namespace P_Taller3
                         DetailsView1.DataBind();
                         //otn precio
                         Button1.Enabled = true;
-                        totalaPagar = ds.tVideo1[0].Precio_Video * stockvideo;
+                        totalaPagar = ds.tVideo1[0].Precio_Video * meses;
                         lbl_Precio.Text = Convert.ToString(totalaPagar);
 
 
@@ -149,7 +149,7 @@ namespace P_Taller3
             {
                 string codigo;
                 codigo = TextBox2.Text;
-                int stockvideo = Convert.ToInt32(TextBox4.Text);
+                int meses = Convert.ToInt32(TextBox4.Text);
 
                 P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
                 ta = new P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter();
@@ -157,7 +157,7 @@ namespace P_Taller3
                 ds = new dsVideo();
                 ta.FillByXCod(ds.tVideo1, codigo);
 
-                decimal totalaPagar = ds.tVideo1[0].Precio_Video * stockvideo;
+                decimal totalaPagar = ds.tVideo1[0].Precio_Video * meses;
                 lbl_Precio.Text = Convert.ToString(totalaPagar);
             }
             catch (Exception ex)

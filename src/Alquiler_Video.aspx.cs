@@ -63,7 +63,7 @@ namespace P_Taller3
             {
                 string codigo;
                 codigo = "V" + TextBox2.Text.TrimStart('V').PadLeft(4, '0');
-                int stockvideo = Convert.ToInt32(TextBox4.Text);
+                int meses = Convert.ToInt32(TextBox4.Text);
                 TextBox2.Text = codigo;
 
                 decimal totalaPagar;
@@ -81,7 +81,7 @@ namespace P_Taller3
                         DetailsView1.DataBind();
                         //otn precio
                         Button4.Enabled = true;
-                        totalaPagar = ds.tVideo1[0].Precio_Video * stockvideo;
+                        totalaPagar = ds.tVideo1[0].Precio_Video * meses;
                         lbl_Precio.Text = Convert.ToString(totalaPagar);
 
 
