@@ -102,7 +102,6 @@ namespace P_Taller3
                 string codcliente = TextBox3.Text;
                 string codvideo = TextBox4.Text;
                 decimal preciovideo = Convert.ToDecimal(lbl_Precio.Text);
-                decimal pagarnow = Convert.ToDecimal(lbl_Precio.Text);
 
                 //restamos 1 al stock
                 P_Taller3.dsVideoTableAdapters.tVideo1TableAdapter ta;
@@ -120,7 +119,7 @@ namespace P_Taller3
                 dsVideo ds2;
                 ds2 = new dsVideo();
 
-                ds2.tAlquiler.AddtAlquilerRow(codvideo,codcliente,DateTime.Now,DateTime.Now,pagarnow,false);
+                ds2.tAlquiler.AddtAlquilerRow(codvideo,codcliente,DateTime.Now,DateTime.Now,preciovideo,false);
                 ta2.Update(ds2);
 
                 Label13.Text = "Alquiler completo";
